@@ -1,0 +1,5 @@
+namespace Dont_Be_Nervous_Talking_To_Girls {
+	class girl {
+		public clip [] Clip;
+	}
+}

@@ -33,11 +33,11 @@ namespace Dont_Be_Nervous_Talking_To_Girls {
 			a = Microsoft.Xna.Framework.MathHelper.Clamp (a, - turnSpeed, turnSpeed);
 			return Microsoft.Xna.Framework.MathHelper.WrapAngle (currentAngle + a);
 		}
-		public static Microsoft.Xna.Framework.Graphics.Color Color_Pastel () {
-			return new Microsoft.Xna.Framework.Graphics.Color ((byte) randomize.Next (128, 256), (byte) randomize.Next (128, 256), (byte) randomize.Next (128, 256));
+		public static Microsoft.Xna.Framework.Color Color_Pastel () {
+			return new Microsoft.Xna.Framework.Color ((byte) randomize.Next (128, 256), (byte) randomize.Next (128, 256), (byte) randomize.Next (128, 256));
 		}
-		public static Microsoft.Xna.Framework.Graphics.Color Color_All () {
-			return new Microsoft.Xna.Framework.Graphics.Color ((byte) randomize.Next (0, 256), (byte) randomize.Next (0, 256), (byte) randomize.Next (0, 256));
+		public static Microsoft.Xna.Framework.Color Color_All () {
+			return new Microsoft.Xna.Framework.Color ((byte) randomize.Next (0, 256), (byte) randomize.Next (0, 256), (byte) randomize.Next (0, 256));
 		}
 	}
 }

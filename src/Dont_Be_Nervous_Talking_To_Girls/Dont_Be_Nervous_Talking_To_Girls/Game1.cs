@@ -255,7 +255,7 @@ namespace Dont_Be_Nervous_Talking_To_Girls
         {
             GraphicsDevice.Clear(Color.Black);
 
-            spriteBatch.Begin();
+            spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
 
                 if (State == state.Load) spriteBatch.DrawString(Font, "LOADING", new Vector2(640, 360), Text_Color, 0, new Vector2(Font.MeasureString("LOADING").X / 2, Font.MeasureString("0").Y / 2), 0.75f, SpriteEffects.None, 0);
                 else if (State == state.Title) Title_Draw();
@@ -280,7 +280,7 @@ namespace Dont_Be_Nervous_Talking_To_Girls
                 }
 
                 FadeScreen();
-                if (Fade > 0) spriteBatch.Draw(image_box, new Rectangle(0, 0, 1280, 720), new Color(0, 0, 0, (byte)Fade));
+                if (Fade > 0) spriteBatch.Draw(image_box, new Rectangle(0, 0, 1280, 720), new Color(0, 0, 0, (int)Fade));
 
             spriteBatch.End();
 
@@ -1711,8 +1711,8 @@ namespace Dont_Be_Nervous_Talking_To_Girls
             spriteBatch.Draw(videoTexture, Video_Position, null, Color.White, 0, new Vector2(videoTexture.Width / 2, videoTexture.Height / 2), 1, SpriteEffects.None, 0);
             if (player.State == MediaState.Playing)
             {
-                if (player.PlayPosition.TotalMilliseconds <= 1000) spriteBatch.Draw(image_opening[Pointer.Selected], Video_Position, null, new Color(255, 255, 255, (byte)MathHelper.Lerp(255, 0, (float)player.PlayPosition.TotalMilliseconds / 1000f)), 0, new Vector2(image_opening[Pointer.Selected].Width / 2, image_opening[Pointer.Selected].Height / 2), 1, SpriteEffects.None, 0);
-                if (player.PlayPosition.TotalMilliseconds >= Video[Pointer.Selected].Clip[Video_Number].Duration.TotalMilliseconds - 1000) spriteBatch.Draw(image_opening[Pointer.Selected], Video_Position, null, new Color(255, 255, 255, (byte)MathHelper.Lerp(255, 0, (float)(Video[Pointer.Selected].Clip[Video_Number].Duration.TotalMilliseconds - player.PlayPosition.TotalMilliseconds) / 1000f)), 0, new Vector2(image_opening[Pointer.Selected].Width / 2, image_opening[Pointer.Selected].Height / 2), 1, SpriteEffects.None, 0);
+                if (player.PlayPosition.TotalMilliseconds <= 1000) spriteBatch.Draw(image_opening[Pointer.Selected], Video_Position, null, new Color(255, 255, 255, (int)MathHelper.Lerp(255, 0, (float)player.PlayPosition.TotalMilliseconds / 1000f)), 0, new Vector2(image_opening[Pointer.Selected].Width / 2, image_opening[Pointer.Selected].Height / 2), 1, SpriteEffects.None, 0);
+                if (player.PlayPosition.TotalMilliseconds >= Video[Pointer.Selected].Clip[Video_Number].Duration.TotalMilliseconds - 1000) spriteBatch.Draw(image_opening[Pointer.Selected], Video_Position, null, new Color(255, 255, 255, (int)MathHelper.Lerp(255, 0, (float)(Video[Pointer.Selected].Clip[Video_Number].Duration.TotalMilliseconds - player.PlayPosition.TotalMilliseconds) / 1000f)), 0, new Vector2(image_opening[Pointer.Selected].Width / 2, image_opening[Pointer.Selected].Height / 2), 1, SpriteEffects.None, 0);
             }
             else spriteBatch.Draw(image_opening[Pointer.Selected], Video_Position, null, Color.White, 0, new Vector2(image_opening[Pointer.Selected].Width / 2, image_opening[Pointer.Selected].Height / 2), 1, SpriteEffects.None, 0);
             spriteBatch.Draw(image_end, Vector2.Zero, Color.White);
@@ -1786,7 +1786,7 @@ namespace Dont_Be_Nervous_Talking_To_Girls
                 spriteBatch.DrawString(Font_Large, "STAGE GRADE " + Grades[(int)MathHelper.Lerp(0, Grades.Length - 1, Stage_Score)], new Vector2(640, Pointer.Card_Y) + new Vector2(-12, 76), Color.Black, 0, new Vector2(0, Font_Large.MeasureString("0").Y / 2), 0.35f, SpriteEffects.None, 0);
             }
             if (player.State == MediaState.Stopped) Phone_Draw();
-            if (Wrong > 0) spriteBatch.DrawString(Font_Large, "WRONG", new Vector2(640, 589), new Color(255, 0, 0, (byte)MathHelper.Lerp(0, 255, Wrong / Wrong_Max)), 0, new Vector2(Font_Large.MeasureString("WRONG").X / 2, Font_Large.MeasureString("0").Y / 2), MathHelper.Lerp(2, 1, Wrong / Wrong_Max), SpriteEffects.None, 0);
+            if (Wrong > 0) spriteBatch.DrawString(Font_Large, "WRONG", new Vector2(640, 589), new Color(255, 0, 0, (int)MathHelper.Lerp(0, 255, Wrong / Wrong_Max)), 0, new Vector2(Font_Large.MeasureString("WRONG").X / 2, Font_Large.MeasureString("0").Y / 2), MathHelper.Lerp(2, 1, Wrong / Wrong_Max), SpriteEffects.None, 0);
 
             if (Pause)
             {

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Media;
 using Xunit;
 
 namespace Dont_Be_Nervous_Talking_To_Girls.Tests
@@ -28,8 +29,9 @@ namespace Dont_Be_Nervous_Talking_To_Girls.Tests
                 bool win = false;
                 while (next.Count > 0)
                 {
-                    clip now = clips[next.Dequeue()];
-                    if (now.Talk != "OPENING") Assert.NotNull(videos[stage].Clip[System.Array.IndexOf(clips, now)]);
+                    int at = next.Dequeue();
+                    clip now = clips[at];
+                    if (now.Talk != "OPENING") Assert.NotNull(videos[stage].Clip[at]);
                     if (now.Option_A == "WIN")
                     {
                         win = true;
@@ -94,7 +96,7 @@ namespace Dont_Be_Nervous_Talking_To_Girls.Tests
             float[] best = s.Get<float[]>("Best_Score");
             phone phone = s.Get<phone>("Phone");
             s.Set("Video_Number", 9); // her number: WIN
-            s.Until(() => s.Video == Microsoft.Xna.Framework.Media.MediaState.Stopped);
+            s.Until(() => s.Video == MediaState.Stopped);
 
             float Finish(float bestBefore, string typed)
             {

@@ -280,7 +280,7 @@ namespace Dont_Be_Nervous_Talking_To_Girls
                 }
 
                 FadeScreen();
-                if (Fade > 0) spriteBatch.Draw(image_box, new Rectangle(0, 0, 1280, 720), new Color(0, 0, 0, (int)Fade));
+                if (Fade > 0) spriteBatch.Draw(image_box, new Rectangle(0, 0, 1280, 720), new Color(0, 0, 0, Fade));
 
             spriteBatch.End();
 

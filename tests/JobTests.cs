@@ -35,6 +35,7 @@ namespace Dont_Be_Nervous_Talking_To_Girls.Tests
             Assert.Equal(Environment.UserName, Gamer.SignedInGamers[PlayerIndex.One].Gamertag);
             Assert.False(s.Get<bool>("Press_Start"));
             Assert.Contains("<Level_Complete>", File.ReadAllText(s.SaveFile));
+            Assert.DoesNotContain("<boolean>true</boolean>", File.ReadAllText(s.SaveFile)); // a new save has no stage complete
             s.Press(Keys.Escape);
             Assert.True(s.Get<bool>("Press_Start"));
             Assert.False(s.Exited);
@@ -216,7 +217,7 @@ namespace Dont_Be_Nervous_Talking_To_Girls.Tests
             }
             using Session again = new Session(home);
             again.ToMenu();
-            Assert.Equal(new[] { true, true, true, true, false, false, false, false }, again.Get<bool[]>("Level_Complete"));
+            Assert.Equal(new[] { false, false, false, true, false, false, false, false }, again.Get<bool[]>("Level_Complete"));
             Assert.Equal(0.75f, again.Get<float[]>("Best_Score")[3]);
         }
     }

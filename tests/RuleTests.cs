@@ -56,6 +56,7 @@ namespace Dont_Be_Nervous_Talking_To_Girls.Tests
             s.ToMenu();
             bool[] complete = s.Get<bool[]>("Level_Complete");
             float[] best = s.Get<float[]>("Best_Score");
+            complete[0] = complete[1] = complete[2] = true;
             s.ToMap();
             Assert.True(s.ReportCard(0));
             s.Press(Keys.B);

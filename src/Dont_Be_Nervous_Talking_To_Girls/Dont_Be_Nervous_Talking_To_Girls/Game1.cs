@@ -2145,8 +2145,8 @@ namespace Dont_Be_Nervous_Talking_To_Girls
                 if (Phone.Stage == 0)
                 {
                     spriteBatch.Draw(image_question_bar, new Vector2(640, 360), null, Color.White, 0, new Vector2(image_question_bar.Width / 2, image_question_bar.Height / 2), 1, SpriteEffects.None, 0);
-                    spriteBatch.DrawString(Font, "Jessica is about to tell you her phone number.", new Vector2(640, 340), Color.Black, 0, new Vector2(Font.MeasureString("She is about to tell you her phone number.").X / 2, Font.MeasureString("0").Y / 2), 1, SpriteEffects.None, 0);
-                    spriteBatch.DrawString(Font, "You will only have 5 seconds to memorize it.", new Vector2(640, 380), Color.Black, 0, new Vector2(Font.MeasureString("You'll only have a few seconds to memorize it.").X / 2, Font.MeasureString("0").Y / 2), 1, SpriteEffects.None, 0);
+                    spriteBatch.DrawString(Font, "Jessica is about to tell you her phone number.", new Vector2(640, 340), Color.Black, 0, new Vector2(Font.MeasureString("Jessica is about to tell you her phone number.").X / 2, Font.MeasureString("0").Y / 2), 1, SpriteEffects.None, 0);
+                    spriteBatch.DrawString(Font, "You will only have 5 seconds to memorize it.", new Vector2(640, 380), Color.Black, 0, new Vector2(Font.MeasureString("You will only have 5 seconds to memorize it.").X / 2, Font.MeasureString("0").Y / 2), 1, SpriteEffects.None, 0);
                     spriteBatch.Draw(image_control_a, new Vector2(640 + image_question_bar.Width / 2 - image_control_a.Width / 2 - 5, 360 + image_question_bar.Height / 2 - image_control_a.Height / 2 - 5), null, Color.White, 0, new Vector2(image_control_a.Width / 2, image_control_a.Height / 2), 1, SpriteEffects.None, 0);
                 }
                 else if (Phone.Stage == 1)
@@ -2311,7 +2311,7 @@ namespace Dont_Be_Nervous_Talking_To_Girls
                 {
                     try
                     {
-                        Error.Result = Guide.BeginShowMessageBox(Error.Player, Error.Title, Error.Text, Error.Buttons, 0, MessageBoxIcon.Alert, null, null);
+                        Error.Result = Guide.BeginShowMessageBox(Error.Player, Error.Title, Error.Text, Error.Buttons, 0, Error.Alert, null, null);
                         Error.Requested = false;
                     }
                     catch
@@ -2422,7 +2422,7 @@ namespace Dont_Be_Nervous_Talking_To_Girls
                         {
                             try
                             {
-                                StorageContainer container = storagedevice.OpenContainer(File_Name);
+                                container = storagedevice.OpenContainer(File_Name);
                                 string filepath = Path.Combine(container.Path, File_Name + ".sav");
                                 filestream = File.Open(filepath, FileMode.Create);
                                 XmlSerializer serializer = new XmlSerializer(typeof(SaveGameData));
@@ -2433,6 +2433,8 @@ namespace Dont_Be_Nervous_Talking_To_Girls
                             }
                             catch
                             {
+                                if (filestream != null) filestream.Close();
+                                if (container != null) container.Dispose();
                             }
                         }
                     }
@@ -2443,9 +2445,6 @@ namespace Dont_Be_Nervous_Talking_To_Girls
         {
             for (int a = 0; a < Level_Complete.Length; a++) Level_Complete[a] = false;
             for (int a = 0; a < Best_Score.Length; a++) Best_Score[a] = 0;
-            Level_Complete[0] = true;
-            Level_Complete[1] = true;
-            Level_Complete[2] = true;
         }
         void Load_Set()
         {

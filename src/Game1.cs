@@ -1438,9 +1438,9 @@ namespace Dont_Be_Nervous_Talking_To_Girls
             {
                 if (SDG.Move_Duration > 0)
                 {
-                    if (a == SDG.Image) spriteBatch.Draw(image_covers[a], new Vector2(640 + a * SDG.Duration_Max - SDG.Image * SDG.Duration_Max + SDG.Move_Amount, y), null, Color.White, 0, new Vector2(image_covers[a].Width / 2, image_covers[a].Height / 2), MathHelper.Lerp(0.25f - 0.0001f * Math.Abs(640 + a * SDG.Duration_Max - SDG.Image * SDG.Duration_Max + SDG.Move_Amount - 640), 0.3f, (float)SDG.Move_Duration / (float)SDG.Duration_Max), SpriteEffects.None, 0);
-                    else if (SDG.Move_Amount < 0 && a == SDG.Image + 1) spriteBatch.Draw(image_covers[a], new Vector2(640 + a * SDG.Duration_Max - SDG.Image * SDG.Duration_Max + SDG.Move_Amount, y), null, Color.White, 0, new Vector2(image_covers[a].Width / 2, image_covers[a].Height / 2), MathHelper.Lerp(0.3f, 0.25f - 0.0001f * Math.Abs(640 + a * SDG.Duration_Max - SDG.Image * SDG.Duration_Max + SDG.Move_Amount - 640), (float)SDG.Move_Duration / (float)SDG.Duration_Max), SpriteEffects.None, 0);
-                    else if (SDG.Move_Amount > 0 && a == SDG.Image - 1) spriteBatch.Draw(image_covers[a], new Vector2(640 + a * SDG.Duration_Max - SDG.Image * SDG.Duration_Max + SDG.Move_Amount, y), null, Color.White, 0, new Vector2(image_covers[a].Width / 2, image_covers[a].Height / 2), MathHelper.Lerp(0.3f, 0.25f - 0.0001f * Math.Abs(640 + a * SDG.Duration_Max - SDG.Image * SDG.Duration_Max + SDG.Move_Amount - 640), (float)SDG.Move_Duration / (float)SDG.Duration_Max), SpriteEffects.None, 0);
+                    if (a == SDG.Image) spriteBatch.Draw(image_covers[a], new Vector2(640 + a * SDG.Duration_Max - SDG.Image * SDG.Duration_Max + SDG.Move_Amount, y), null, Color.White, 0, new Vector2(image_covers[a].Width / 2, image_covers[a].Height / 2), MathHelper.Lerp(0.25f - 0.0001f * Math.Abs(640 + a * SDG.Duration_Max - SDG.Image * SDG.Duration_Max + SDG.Move_Amount - 640), 0.3f, (float)SDG.Move_Duration / SDG.Duration_Max), SpriteEffects.None, 0);
+                    else if (SDG.Move_Amount < 0 && a == SDG.Image + 1) spriteBatch.Draw(image_covers[a], new Vector2(640 + a * SDG.Duration_Max - SDG.Image * SDG.Duration_Max + SDG.Move_Amount, y), null, Color.White, 0, new Vector2(image_covers[a].Width / 2, image_covers[a].Height / 2), MathHelper.Lerp(0.3f, 0.25f - 0.0001f * Math.Abs(640 + a * SDG.Duration_Max - SDG.Image * SDG.Duration_Max + SDG.Move_Amount - 640), (float)SDG.Move_Duration / SDG.Duration_Max), SpriteEffects.None, 0);
+                    else if (SDG.Move_Amount > 0 && a == SDG.Image - 1) spriteBatch.Draw(image_covers[a], new Vector2(640 + a * SDG.Duration_Max - SDG.Image * SDG.Duration_Max + SDG.Move_Amount, y), null, Color.White, 0, new Vector2(image_covers[a].Width / 2, image_covers[a].Height / 2), MathHelper.Lerp(0.3f, 0.25f - 0.0001f * Math.Abs(640 + a * SDG.Duration_Max - SDG.Image * SDG.Duration_Max + SDG.Move_Amount - 640), (float)SDG.Move_Duration / SDG.Duration_Max), SpriteEffects.None, 0);
                     else spriteBatch.Draw(image_covers[a], new Vector2(640 + a * SDG.Duration_Max - SDG.Image * SDG.Duration_Max + SDG.Move_Amount, y), null, Color.White, 0, new Vector2(image_covers[a].Width / 2, image_covers[a].Height / 2), 0.25f - 0.0001f * Math.Abs(640 + a * SDG.Duration_Max - SDG.Image * SDG.Duration_Max + SDG.Move_Amount - 640), SpriteEffects.None, 0);
                 }
                 else spriteBatch.Draw(image_covers[a], new Vector2(640 + a * SDG.Duration_Max - SDG.Image * SDG.Duration_Max + SDG.Move_Amount, y), null, Color.White, 0, new Vector2(image_covers[a].Width / 2, image_covers[a].Height / 2), 0.25f - 0.0001f * Math.Abs(640 + a * SDG.Duration_Max - SDG.Image * SDG.Duration_Max + SDG.Move_Amount - 640), SpriteEffects.None, 0);
@@ -1453,7 +1453,7 @@ namespace Dont_Be_Nervous_Talking_To_Girls
                 else a = SDG.Image - 1;
                 if (a < 0) a = image_covers.Length - 1;
                 if (a > image_covers.Length - 1) a = 0;
-                spriteBatch.Draw(image_covers[a], new Vector2(640 + a * SDG.Duration_Max - SDG.Image * SDG.Duration_Max + SDG.Move_Amount, y), null, Color.White, 0, new Vector2(image_covers[a].Width / 2, image_covers[a].Height / 2), MathHelper.Lerp(0.3f, 0.25f - 0.0001f * Math.Abs(640 + a * SDG.Duration_Max - SDG.Image * SDG.Duration_Max + SDG.Move_Amount - 640), (float)SDG.Move_Duration / (float)SDG.Duration_Max), SpriteEffects.None, 0);
+                spriteBatch.Draw(image_covers[a], new Vector2(640 + a * SDG.Duration_Max - SDG.Image * SDG.Duration_Max + SDG.Move_Amount, y), null, Color.White, 0, new Vector2(image_covers[a].Width / 2, image_covers[a].Height / 2), MathHelper.Lerp(0.3f, 0.25f - 0.0001f * Math.Abs(640 + a * SDG.Duration_Max - SDG.Image * SDG.Duration_Max + SDG.Move_Amount - 640), (float)SDG.Move_Duration / SDG.Duration_Max), SpriteEffects.None, 0);
             }
 
             for (int a = 0; a < image_covers.Length; a++)
@@ -1697,8 +1697,7 @@ namespace Dont_Be_Nervous_Talking_To_Girls
                 {
                     if (!Back_Pressed)
                     {
-                        List<string> list = new List<string> { "Keep Playing", "Return To Title Screen" };
-                        Error_Call((PlayerIndex)Primary_Pad, "WARNING", "QUIT GAME?", list, MessageBoxIcon.Warning);
+                        Error_Call((PlayerIndex)Primary_Pad, "WARNING", "QUIT GAME?", new List<string> { "Keep Playing", "Return To Title Screen" }, MessageBoxIcon.Warning);
                         MySoundBank.PlayCue("click");
                         Back_Pressed = true;
                     }
@@ -2115,7 +2114,7 @@ namespace Dont_Be_Nervous_Talking_To_Girls
                         }
 
                         Level_Complete[Pointer.Selected] = true;
-                        Stage_Score = (float)(Stage_Score_Max[Pointer.Selected] - Wrong_Answers.Count) / (float)Stage_Score_Max[Pointer.Selected];
+                        Stage_Score = (float)(Stage_Score_Max[Pointer.Selected] - Wrong_Answers.Count) / Stage_Score_Max[Pointer.Selected];
                         if (Stage_Score >= Best_Score[Pointer.Selected])
                         {
                             Best_Score[Pointer.Selected] = Stage_Score;
@@ -2323,11 +2322,9 @@ namespace Dont_Be_Nervous_Talking_To_Girls
                 {
                     if (Error.Result.IsCompleted)
                     {
-                        int? choice = null;
                         if (Error.Text == "QUIT GAME?")
                         {
-                            choice = Guide.EndShowMessageBox(Error.Result);
-                            if (choice != null && choice == 1) FadeTo(state.Title);
+                            if (Guide.EndShowMessageBox(Error.Result) == 1) FadeTo(state.Title);
                         }
                         else Guide.EndShowMessageBox(Error.Result);
                         Error.Show = false;

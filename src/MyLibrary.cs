@@ -4,7 +4,7 @@ namespace Dont_Be_Nervous_Talking_To_Girls {
 	static class MyMath {
 		static Random randomize = new Random ();
 		public static float GetAngle (Microsoft.Xna.Framework.Vector2 Vector) {
-			return (float) Math.Atan2 ((double) Vector.X, (double) - Vector.Y);
+			return (float) Math.Atan2 (Vector.X, - Vector.Y);
 		}
 		public static Microsoft.Xna.Framework.Vector2 GetVector (float Angle) {
 			return new Microsoft.Xna.Framework.Vector2 ((float) Math.Sin (Angle), - (float) Math.Cos (Angle));

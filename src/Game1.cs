@@ -427,7 +427,7 @@ namespace Dont_Be_Nervous_Talking_To_Girls
                     list.Add(Girl[Pointer.Selected].Clip[a].Minigame_Answer_X);
                     list.Add(Girl[Pointer.Selected].Clip[a].Minigame_Answer_Y);
                     int num;
-                    for (int c = 0; c < 4; c++)
+                    for (int c = 0; c < Minigame_Answer.Length; c++)
                     {
                         num = MyMath.GetRandomInteger(0, list.Count - 1);
                         Minigame_Answer[c] = list[num];
@@ -1427,7 +1427,7 @@ namespace Dont_Be_Nervous_Talking_To_Girls
         {
             int y = 300;
             int offset = 154;
-            spriteBatch.Draw(image_sdg_back, Vector2.Zero, new Color(255, 255, 255, 255));
+            spriteBatch.Draw(image_sdg_back, Vector2.Zero, Color.White);
             spriteBatch.Draw(image_sdg_coin, new Vector2(640, 467), null, Color.White, MathHelper.ToRadians(Coin), new Vector2(image_sdg_coin.Width / 2, image_sdg_coin.Height / 2), 1, SpriteEffects.None, 0);
             spriteBatch.Draw(image_sdg_logo, new Vector2(640, 467), null, Color.White, 0, new Vector2(image_sdg_logo.Width / 2, image_sdg_logo.Height / 2), 1, SpriteEffects.None, 0);
 

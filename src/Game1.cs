@@ -421,17 +421,17 @@ namespace Dont_Be_Nervous_Talking_To_Girls
                 if (Girl[Pointer.Selected].Clip[a].Option_A == "MINIGAME")
                 {
                     Right_Answer = Girl[Pointer.Selected].Clip[a].Minigame_Answer_A;
-                    List<string> list = new List<string>();
-                    list.Add(Girl[Pointer.Selected].Clip[a].Minigame_Answer_A);
-                    list.Add(Girl[Pointer.Selected].Clip[a].Minigame_Answer_B);
-                    list.Add(Girl[Pointer.Selected].Clip[a].Minigame_Answer_X);
-                    list.Add(Girl[Pointer.Selected].Clip[a].Minigame_Answer_Y);
-                    int num;
+                    List<string> answers = new List<string>();
+                    answers.Add(Girl[Pointer.Selected].Clip[a].Minigame_Answer_A);
+                    answers.Add(Girl[Pointer.Selected].Clip[a].Minigame_Answer_B);
+                    answers.Add(Girl[Pointer.Selected].Clip[a].Minigame_Answer_X);
+                    answers.Add(Girl[Pointer.Selected].Clip[a].Minigame_Answer_Y);
+                    int rand;
                     for (int c = 0; c < Minigame_Answer.Length; c++)
                     {
-                        num = MyMath.GetRandomInteger(0, list.Count - 1);
-                        Minigame_Answer[c] = list[num];
-                        list.RemoveAt(num);
+                        rand = MyMath.GetRandomInteger(0, answers.Count - 1);
+                        Minigame_Answer[c] = answers[rand];
+                        answers.RemoveAt(rand);
                     }
                     break;
                 }
